@@ -89,6 +89,7 @@ namespace LorvaTo.Tests
             Assert.Equal((0f, 0f, page.ViewportSize.Width, page.ViewportSize.Height), (box.X, box.Y, box.Width, box.Height));
             await Expect(overlay).ToBeHiddenAsync();
             await page.ClickAsync("#toggle-tip");
+            await Expect(page.Locator("#click-tip")).ToHaveCountAsync(0);
         }
     }
 }
