@@ -55,23 +55,23 @@ namespace LorvaTo.BootstrapTooltip
         /// The data attributes read here are what the Bootstrap tooltip script takes its placement
         /// and trigger from.
         /// </summary>
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
+            builder.OpenElement(0, "div");
 
             // If Id is for a group, the HTML id should be removed from the HTML element,
             // so that the ID does not appear in the browser. Instead, the class is relied upon
             // which the browser JS finds using jQuery
-            __builder.AddAttribute(1, "id", (IdIsForGroup) ? string.Empty : this.Id);
+            builder.AddAttribute(1, "id", (IdIsForGroup) ? string.Empty : this.Id);
             
-            __builder.AddAttribute(2, "class", this.GetClassString());
-            __builder.AddAttribute(3, "data-toggle", "tooltip");
-            __builder.AddAttribute(4, "data-placement", GetTooltipPositionString());
-            __builder.AddAttribute(5, "data-trigger", TriggerString);
-            __builder.AddAttribute(6, "title", this.Text);
-            __builder.AddContent(7, this.ChildContent);
+            builder.AddAttribute(2, "class", this.GetClassString());
+            builder.AddAttribute(3, "data-toggle", "tooltip");
+            builder.AddAttribute(4, "data-placement", GetTooltipPositionString());
+            builder.AddAttribute(5, "data-trigger", TriggerString);
+            builder.AddAttribute(6, "title", this.Text);
+            builder.AddContent(7, this.ChildContent);
 
-            __builder.CloseElement();
+            builder.CloseElement();
         }
 
         /// <summary>

@@ -30,39 +30,39 @@ namespace LorvaTo.Loader
         public RGB ActionMessageColor { get; set; } = new RGB(0, 0, 0);
 
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "id", "privevio-loader-overlay");
-            __builder.AddAttribute(2, "style", "background-color: " + BuildBackgroundColorString());
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "id", "privevio-loader-overlay");
+            builder.AddAttribute(2, "style", "background-color: " + BuildBackgroundColorString());
             // Starts hidden so the overlay never flashes on first render; only the JS module
             // removes this attribute.
-            __builder.AddAttribute(3, "hidden");
+            builder.AddAttribute(3, "hidden");
             // Scoped-CSS attribute; the component's isolated styles only match elements carrying
             // it.
-            __builder.AddAttribute(4, "b-ce056a1ni3");
+            builder.AddAttribute(4, "b-ce056a1ni3");
             // Whitespace-only paths are treated as absent, so no broken image element is emitted.
             if (!string.IsNullOrWhiteSpace(ImagePath))
             {
-                __builder.OpenElement(5, "img");
-                __builder.AddAttribute(6, "src", ImagePath);
-                __builder.AddAttribute(7, "id", "privevio-loader-image");
-                __builder.AddAttribute(8, "b-ce056a1ni3");
-                __builder.CloseElement();
+                builder.OpenElement(5, "img");
+                builder.AddAttribute(6, "src", ImagePath);
+                builder.AddAttribute(7, "id", "privevio-loader-image");
+                builder.AddAttribute(8, "b-ce056a1ni3");
+                builder.CloseElement();
             }
             if (!string.IsNullOrWhiteSpace(ActionMessage))
             {
-                __builder.OpenElement(9, "p");
-                __builder.AddAttribute(10, "id", "privevio-loader-message");
-                __builder.AddAttribute(11, "style", "color: " + ActionMessageColor.ToString());
-                __builder.AddAttribute(12, "b-ce056a1ni3");
-                __builder.AddContent(13, ActionMessage);
-                __builder.CloseElement();
+                builder.OpenElement(9, "p");
+                builder.AddAttribute(10, "id", "privevio-loader-message");
+                builder.AddAttribute(11, "style", "color: " + ActionMessageColor.ToString());
+                builder.AddAttribute(12, "b-ce056a1ni3");
+                builder.AddContent(13, ActionMessage);
+                builder.CloseElement();
             }
-            __builder.CloseElement();
+            builder.CloseElement();
             // ChildContent is rendered after the overlay div, as a sibling rather than inside it.
-            __builder.AddMarkupContent(14, "\r\n\r\n");
-            __builder.AddContent(15, ChildContent);
+            builder.AddMarkupContent(14, "\r\n\r\n");
+            builder.AddContent(15, ChildContent);
         }
 
         /// <summary>
