@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
-using LorvaTo.BootstrapTooltip;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace LorvaTo.BootstrapTooltip
