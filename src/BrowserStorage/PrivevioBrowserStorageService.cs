@@ -58,9 +58,7 @@ namespace LorvaTo.BrowserStorage
                 return default;
 
             // Throws JsonException when the stored text is not valid JSON for T.
-            var item = JsonSerializer.Deserialize<T>(objectAsJsonString);
-
-            return item;
+            return JsonSerializer.Deserialize<T>(objectAsJsonString);
         }
     }
 }
